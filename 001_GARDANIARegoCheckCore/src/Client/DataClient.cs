@@ -467,9 +467,10 @@ namespace GARDANIA.RegoCheck.Core.Client
             using (var stringwriter = new StringWriter())
             using (var xmlWriter = XmlWriter.Create(stringwriter, settings))
             {
-                // The writer is flushed by Save before the string is read; reading the
-                // StringWriter earlier could return partial output.
+                // The writer is flushed before the string is read; reading the StringWriter
+                // earlier could return partial output.
                 xdoc.Save(xmlWriter);
+                xmlWriter.Flush();
                 return stringwriter.ToString();
             }
         }

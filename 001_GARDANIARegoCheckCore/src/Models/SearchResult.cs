@@ -26,7 +26,7 @@ namespace GARDANIA.RegoCheck.Core.Models
         public DateTime DateOfExpiry { get; set; }
         public DateTime COIEOTExpiry { get; set; }
         public bool HasCOI { get; set; }
-        public bool HasCOINumber { get; set; }
+        public bool HasCOINumber => !string.IsNullOrEmpty(COINumber);
         public string COINumber { get; set; }
         public bool HasTenureExtended { get; set; }
         public string ResultType { get; set; }
