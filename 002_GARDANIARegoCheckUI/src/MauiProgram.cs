@@ -60,7 +60,7 @@ namespace GARDANIA.RegoCheck.UI
         {
             builder.ConfigureMauiHandlers(handlers =>
             {
-      
+                handlers.AddHandler<Entry, Handlers.CustomEntryHandler>();
             });
         }
 
@@ -73,6 +73,7 @@ namespace GARDANIA.RegoCheck.UI
             // assembly.
             var config = ConfigurationHelper.LoadAppSettings(assembly, "");
             config.InitializeDefaults();
+            config.Settings.InitializeDefaults();
 
             // Register AppConfig for DI
             services.AddSingleton(config);
@@ -83,6 +84,7 @@ namespace GARDANIA.RegoCheck.UI
             // Register services
             services.AddSingleton<INavigationService, NavigationService>();
             services.AddSingleton<ISettingsService, SettingsService>();
+            services.AddSingleton<IAppSettingsService, AppSettingsService>();
             services.AddSingleton<IResourceService, ResourceService>();
             services.AddSingleton<ITelemetryService, AppCenterTelemetryService>();
             services.AddSingleton<IDatabaseService, SqliteDatabaseService>();

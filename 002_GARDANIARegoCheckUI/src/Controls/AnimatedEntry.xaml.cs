@@ -82,6 +82,8 @@ public partial class AnimatedEntry : ContentView
     public AnimatedEntry()
     {
         InitializeComponent();
+        MainEntry.SetBinding(Entry.TextProperty, new Binding(nameof(Text), BindingMode.TwoWay, source: this));
+        MainEntry.SetBinding(Entry.ReturnCommandProperty, new Binding(nameof(CompletedCommand), source: this));
     }
 
 

@@ -94,9 +94,9 @@ public abstract class AppService : IAppService
     {
         try
         {
-            // Once Current is reached it is cached for the app session and the API is not queried
+            // Once Ok is reached it is cached for the app session and the API is not queried
             // again.
-            if (App.ApplicationVersionStatus == VersionStatus.Current)
+            if (App.ApplicationVersionStatus == VersionStatus.Ok)
                 return App.ApplicationVersionStatus;
 
             // Set to Unknown before the request so that a failure part way through leaves the
@@ -109,13 +109,13 @@ public abstract class AppService : IAppService
             // Only the Android version from the API is compared, whatever platform is running.
             if (version.Android > currentVersion)
             {
-                App.ApplicationVersionStatus = VersionStatus.UpdateRequired;
+                App.ApplicationVersionStatus = VersionStatus.RequiresUpdate;
             }
 
-            // Any status that is not UpdateRequired at this point becomes Current.
-            if (App.ApplicationVersionStatus != VersionStatus.UpdateRequired)
+            // Any status that is not RequiresUpdate at this point becomes Ok.
+            if (App.ApplicationVersionStatus != VersionStatus.RequiresUpdate)
             {
-                App.ApplicationVersionStatus = VersionStatus.Current;
+                App.ApplicationVersionStatus = VersionStatus.Ok;
             }
 
             return App.ApplicationVersionStatus;
@@ -145,7 +145,7 @@ public abstract class AppService : IAppService
     {
         try
         {
-            // Unknown triggers a fresh check. An UpdateRequired status already known shows the
+            // Unknown triggers a fresh check. A RequiresUpdate status already known shows the
             // prompt again only while ShowedUpdateMessage is false; ShowUpdateMessage itself never
             // sets that flag.
             if (App.ApplicationVersionStatus == VersionStatus.Unknown)
@@ -154,12 +154,12 @@ public abstract class AppService : IAppService
                 VersionStatus res = await UpdateApplicationVersionStatus();
 
                 // Show Update
-                if (res == VersionStatus.UpdateRequired)
+                if (res == VersionStatus.RequiresUpdate)
                 {
                     await ShowUpdateMessage();
                 }
             }
-            else if (App.ApplicationVersionStatus == VersionStatus.UpdateRequired && !App.ShowedUpdateMessage)
+            else if (App.ApplicationVersionStatus == VersionStatus.RequiresUpdate && !App.ShowedUpdateMessage)
             {
                 // Show Update
                 await ShowUpdateMessage();

@@ -7,7 +7,6 @@ using GARDANIA.RegoCheck.Core.ViewModels;
 
 namespace GARDANIA.RegoCheck.UI.Views.Popups;
 
-[XamlFilePath("Views\\Popups\\FavouritesMenuPopup.xaml")]
 public partial class FavouritesMenuPopup : Popup
 {
     FavouritePopupViewModel _viewModel;
