@@ -44,8 +44,12 @@ sealed class Looper : SynchronizationContext, IDispatcher, IDisposable
 
     public void Enqueue(Action action)
     {
-        Interlocked.Increment(ref _pending);
-        _queue.Add(action);
+        // Work that arrives after the app has closed is dropped, as it is with its process.
+        if (!_queue.IsAddingCompleted)
+        {
+            Interlocked.Increment(ref _pending);
+            _queue.Add(action);
+        }
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-using System.Text.Json;
+using GARDANIA.RegoCheck.Core.Helpers;
 using GARDANIA.RegoCheck.Core.Models;
 using Microsoft.AspNetCore.Builder;
 
@@ -12,7 +12,9 @@ public sealed class ServiceFixture : IAsyncLifetime
 {
     WebApplication _service;
 
-    public async Task InitializeAsync()
+    public Task InitializeAsync() => Start();
+
+    public async Task Start()
     {
         _service = RegistrationService.RegistrationServiceHost.Create(Array.Empty<string>());
         await _service.StartAsync();
@@ -21,12 +23,11 @@ public sealed class ServiceFixture : IAsyncLifetime
     public async Task DisposeAsync() => await _service.DisposeAsync();
 
     /// <summary>
-    /// The app's settings, read from the UI project's appsettings.json with the defaults applied.
+    /// The app's settings, read as MauiProgram reads them, with the defaults applied.
     /// </summary>
     public static AppConfig LoadConfig()
     {
-        var path = Path.Combine(AppContext.BaseDirectory, "appsettings.json");
-        var config = JsonSerializer.Deserialize<AppConfig>(File.ReadAllText(path));
+        var config = ConfigurationHelper.LoadAppSettings(typeof(GARDANIA.RegoCheck.UI.MauiProgram).Assembly);
         config.InitializeDefaults();
         config.Settings.InitializeDefaults();
         return config;
