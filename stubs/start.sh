@@ -4,8 +4,8 @@
 set -e
 cd "$(dirname "$0")/.."
 bash stubs/RegistrationService/trust-localhost.sh
-dotnet build stubs/Device/Device.csproj -v q -nologo > /dev/null
-dotnet build stubs/RegistrationService/RegistrationService.csproj -v q -nologo > /dev/null
+dotnet build stubs/Device/Device.csproj -v q -nologo -clp:ErrorsOnly
+dotnet build stubs/RegistrationService/RegistrationService.csproj -v q -nologo -clp:ErrorsOnly
 (cd stubs/RegistrationService/bin/Debug/net10.0 && exec dotnet RegistrationService.dll > service.log 2>&1) &
 service=$!
 trap 'kill $service 2> /dev/null' EXIT

@@ -33,8 +33,6 @@ namespace Microsoft.Maui
                 (handler, view, request, _) => view.NavigationFinished(((NavigationRequest)request!).NavigationStack));
         }
 
-        internal IMauiContext Context { get; private set; } = null!;
-
         public IServiceProvider Services { get; private set; } = null!;
 
         public IApplication Application { get; private set; } = null!;
@@ -46,9 +44,8 @@ namespace Microsoft.Maui
             var mauiApp = CreateMauiApp();
             Services = new PhoneServiceProvider(mauiApp.Services);
             IPlatformApplication.Current = this;
-            Context = new MauiContext(Services);
             Application = Services.GetRequiredService<IApplication>();
-            PlatformHandlers.Connect(Application, new ApplicationHandler(), this, Context);
+            PlatformHandlers.Connect(Application, new ApplicationHandler(), this, new MauiContext(Services));
             base.OnCreate();
         }
 
@@ -89,7 +86,7 @@ namespace Microsoft.Maui
         {
             if (page.Handler == null)
             {
-                var handler = page is IStackNavigationView ? new NavigationViewHandler() : (ElementHandler)_context.Handlers.GetHandler(page.GetType());
+                var handler = page is IStackNavigationView ? new NavigationViewHandler() : (ElementHandler)_context.Handlers.GetHandler(page.GetType())!;
                 PlatformHandlers.Connect(page, handler, new AndroidView(this), _context);
             }
         }

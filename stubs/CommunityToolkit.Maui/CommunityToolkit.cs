@@ -109,16 +109,13 @@ namespace CommunityToolkit.Maui.Alerts
         Task Show(CancellationToken token = default);
     }
 
-    public class Toast : IToast
+    public class Toast(string text) : IToast
     {
-        public string Text { get; private init; } = "";
-        public ToastDuration Duration { get; private init; }
-
-        public static IToast Make(string message, ToastDuration duration = ToastDuration.Short) => new Toast { Text = message, Duration = duration };
+        public static IToast Make(string message, ToastDuration duration = ToastDuration.Short) => new Toast(message);
 
         public Task Show(CancellationToken token = default)
         {
-            Trace.WriteLine($"Toast: {Text}");
+            Trace.WriteLine($"Toast: {text}");
             return Task.CompletedTask;
         }
     }
