@@ -269,7 +269,7 @@ public sealed class Phone : IDisposable
                 screen.AppendLine("   (working...)");
                 return;
             case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap:
-                var texts = string.Join(" | ", new[] { view }.Concat(Descendants(view)).OfType<Label>().Where(l => l.IsVisible && !string.IsNullOrWhiteSpace(l.Text)).Select(l => (l == view || _shown.Add(l)) ? Text(l) : null).Where(t => t != null));
+                var texts = string.Join(" | ", view.GetVisualTreeDescendants().OfType<Label>().Where(l => l.IsVisible && !string.IsNullOrWhiteSpace(l.Text)).Select(l => (l == view || _shown.Add(l)) ? Text(l) : null).Where(t => t != null));
                 Act(screen, texts == "" ? "(tap)" : texts, _ => SendTapped.Invoke(tap, new object?[] { view, null }));
                 break;
             case Label label when !string.IsNullOrWhiteSpace(label.Text):
@@ -295,7 +295,7 @@ public sealed class Phone : IDisposable
         }
         Act(screen, $"[{placeholder}: {entry.Text}] (type: number and text)", text =>
         {
-            foreach (var other in Descendants(Window).OfType<Entry>().Where(e => e != entry && e.IsFocused))
+            foreach (var other in ((IVisualTreeElement)Window).GetVisualTreeDescendants().OfType<Entry>().Where(e => e != entry && e.IsFocused))
             {
                 ((IView)other).IsFocused = false;
             }
@@ -317,7 +317,7 @@ public sealed class Phone : IDisposable
             row.BindingContext = item;
             if (items is SelectableItemsView { SelectionMode: not SelectionMode.None })
             {
-                Act(screen, string.Join(" | ", Descendants(row).OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrWhiteSpace(t))), _ => Select(items, item));
+                Act(screen, string.Join(" | ", row.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrWhiteSpace(t))), _ => Select(items, item));
             }
             else
             {
@@ -340,9 +340,6 @@ public sealed class Phone : IDisposable
         _actions.Add(action);
         screen.AppendLine($"{_actions.Count,2}. {text}");
     }
-
-    static IEnumerable<Element> Descendants(IVisualTreeElement element) =>
-        element.GetVisualChildren().OfType<Element>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
 
     static string Text(Label label) => label.TextTransform == TextTransform.Uppercase ? label.Text.ToUpperInvariant() : label.Text;
 
