@@ -228,12 +228,15 @@ public class JobTests(ServiceFixture service)
     public void Job13_TheFlyoutLayoutNavigatesAndBrowsesInside()
     {
         using var app = new PhoneSession();
+        app.Phone.Run(() => IPlatformApplication.Current!.Services.GetRequiredService<IAppSettingsService>().AcceptedTerms = true);
         app.Send("layout");
         app.Send("menu");
 
         Assert.Equal(new[] { "Home", "Search", "Search History", "Favourites" }, Items(app.Screen));
         app.Tap("Search History");
         Assert.StartsWith("== Search History ==", app.Screen);
+        app.OpenSearch();
+        Assert.Contains("22500 kg", app.Search("PLATE NUMBER", "123HVY"));
         app.Send("menu");
         app.Tap("Home");
         Assert.Contains("(web page https://www.gardania.example/online-services)", app.Tap("ONLINE SERVICES"));

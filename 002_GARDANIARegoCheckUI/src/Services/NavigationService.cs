@@ -148,6 +148,15 @@ public class NavigationService : INavigationService
             {
                 if (Application.Current?.MainPage is AppLayoutPage layoutPage)
                 {
+                    // As under Shell, the result page is built around a view model that holds the
+                    // result before the page binds.
+                    if (page is SearchResultPage && parameters is { Length: > 0 } && parameters[0] is SearchResult result)
+                    {
+                        SearchResultViewModel searchResultViewModel = ServiceHelper.GetService<SearchResultViewModel>();
+                        searchResultViewModel.SearchResult = result;
+                        page = (TPage)(Page)new SearchResultPage(searchResultViewModel);
+                    }
+
                     // In the flyout layout, every page replaces Detail with a fresh
                     // NavigationPage, which clears back history; closing the flyout follows.
                     layoutPage.Detail = new Microsoft.Maui.Controls.NavigationPage(page);
