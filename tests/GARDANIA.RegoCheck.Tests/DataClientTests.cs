@@ -1,4 +1,6 @@
+using System.Net;
 using GARDANIA.RegoCheck.Core.Client;
+using GARDANIA.RegoCheck.Core.Helpers;
 using GARDANIA.RegoCheck.Core.Models;
 
 namespace GARDANIA.RegoCheck.Tests;
@@ -40,7 +42,7 @@ public class DataClientTests
 
         Assert.True(client.IsSuccess && search.IsSuccess);
         Assert.False(client.Result.IsValid);
-        Assert.False(search.Result.Success);
+        Assert.False(client.Result.Success || search.Result.Success);
         Assert.Equal("No registration was found for plate ZZZ999.", client.Result.ErrorMessage);
         Assert.Equal(client.Result.ErrorMessage, search.Result.ErrorMessage);
     }
@@ -55,6 +57,12 @@ public class DataClientTests
         Assert.False(response.IsSuccess);
         Assert.Equal("Unable to check your registration details. Please update the application.", response.ErrorMessage);
         Assert.IsType<FileNotFoundException>(response.InnerException);
+    }
+
+    [Fact]
+    public async Task TheGenericSoapPostPassesOnTheServiceRefusal()
+    {
+        await Assert.ThrowsAsync<WebException>(() => HttpHelper.SendSoapRequestAsync<SearchRequest, SearchResult>(_config.Urls.RegoCheckServiceUrl, Request(SearchByOption.ByPlate, "123HVY")));
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using Android.Views;
 using GARDANIA.RegoCheck.Core.Models;
 using GARDANIA.RegoCheck.Core.Services;
+using Version = GARDANIA.RegoCheck.Core.Models.Version;
 
 namespace GARDANIA.RegoCheck.Tests;
 
@@ -103,6 +104,15 @@ public class RulesTests
         Assert.True(added);
         Assert.False(await database.IsFavourite("P1", "V1"));
         Assert.Single(await database.GetAppMessageViews());
+    }
+
+    [Fact]
+    public void DateSpansAndVersionsCountEachPartInItsOwnPlace()
+    {
+        var span = DateTimeSpan.CompareDates(new DateTime(2024, 2, 29), new DateTime(2025, 3, 28, 12, 0, 0));
+
+        Assert.Equal((1, 0, 28, 12), (span.Years, span.Months, span.Days, span.Hours));
+        Assert.True(new Version { Major = 1, Minor = 10 } > new Version { Major = 1, Minor = 9, Build = 15 });
     }
 
     [Fact]

@@ -122,9 +122,8 @@ namespace GARDANIA.RegoCheck.Core.Client
 
                 var response = await _regoCheckClient.executeAsync(request);
                 var data = ParseReponse(response.GetRegistrationStatusexecuteResponse1);
-                // Overwrites the Success flag from ParseReponse, so a service-level error result
-                // still reaches the caller with Success = true.
-                data.Success = true;
+                // The Success flag from ParseReponse is kept, so a service error shows as
+                // IsSuccess true with Result.Success false.
                 searchResponse.Result = data;
                 searchResponse.IsSuccess = true;
             }
@@ -357,7 +356,7 @@ namespace GARDANIA.RegoCheck.Core.Client
                     {
                         string data = reader.ReadToEnd();
                         var res = DeserializeSoapResponse(data);
-                        // Unlike SearchClient, the parsed Success flag is kept, so a service error
+                        // As in SearchClient, the parsed Success flag is kept, so a service error
                         // shows as IsSuccess true with Result.Success false.
                         searchResponse.Result = ParseReponse(res);
                         searchResponse.IsSuccess = true;

@@ -188,8 +188,8 @@ namespace GARDANIA.RegoCheck.Core.Helpers
         {
             try
             {
-                var req = GetRequestV3Envelope("1C4RJFFM0MC604220");
                 var requestXml = SerializeToSoapXml(request);
+                var req = $@"<soap:Envelope xmlns:soap=""http://www.w3.org/2003/05/soap-envelope""><soap:Body>{requestXml}</soap:Body></soap:Envelope>";
                 byte[] byteArray = Encoding.UTF8.GetBytes(req);
 
                 // Create a request using a URL that can receive a post. 
@@ -199,7 +199,10 @@ namespace GARDANIA.RegoCheck.Core.Helpers
                 ((HttpWebRequest)webRequest).ContentType = "application/soap+xml";
                 webRequest.ContentLength = byteArray.Length;
 
-                ((HttpWebRequest)webRequest).ClientCertificates.Add(certificate);
+                if (certificate != null)
+                {
+                    ((HttpWebRequest)webRequest).ClientCertificates.Add(certificate);
+                }
 
                 // Get the request stream.   
                 try
@@ -215,7 +218,7 @@ namespace GARDANIA.RegoCheck.Core.Helpers
                 }
                 catch (Exception ex)
                 {
-
+                    throw;
                 }
 
                 try
@@ -236,13 +239,13 @@ namespace GARDANIA.RegoCheck.Core.Helpers
                 }
                 catch (Exception ex)
                 {
-
+                    throw;
                 }
 
             }
             catch (Exception ex)
             {
-                return default;
+                throw;
             }
             return default;
         }

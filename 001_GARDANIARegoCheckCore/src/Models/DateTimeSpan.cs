@@ -79,6 +79,12 @@ namespace GARDANIA.RegoCheck.Core.Models
                             // moves on to Mar 31.
                             if (iterDate.Day < date1Day && date1Day <= DateTime.DaysInMonth(iterDate.Year, iterDate.Month))
                                 iterDate = iterDate.AddDays(date1Day - iterDate.Day);
+                            // A restored day past the end date means the last month was not full.
+                            if (iterDate > date2)
+                            {
+                                monthCount--;
+                                iterDate = iterDate.AddMonths(-1);
+                            }
                         }
                         else
                         {

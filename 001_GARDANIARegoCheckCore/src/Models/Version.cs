@@ -4,7 +4,7 @@ using System;
 namespace GARDANIA.RegoCheck.Core.Models
 {
     /// <summary>
-    /// Compares versions by weighting Major by 100, Minor by 10 and Build by 1.
+    /// Compares versions by Major, then Minor, then Build.
     /// </summary>
     public class Version
     {
@@ -18,32 +18,30 @@ namespace GARDANIA.RegoCheck.Core.Models
 
         public static Boolean operator >=(Version c1, Version c2)
         {
-            // The weights only keep order while Minor and Build stay below 10; 1.10.0 scores 200,
-            // the same as 2.0.0.
-            double v1 = (c1.Major * 100) + (c1.Minor * 10) + c1.Build;
-            double v2 = (c2.Major * 100) + (c2.Minor * 10) + c2.Build;
-            return v1 >= v2;
+            var v1 = (c1.Major, c1.Minor, c1.Build);
+            var v2 = (c2.Major, c2.Minor, c2.Build);
+            return v1.CompareTo(v2) >= 0;
         }
 
         public static Boolean operator <=(Version c1, Version c2)
         {
-            double v1 = (c1.Major * 100) + (c1.Minor * 10) + c1.Build;
-            double v2 = (c2.Major * 100) + (c2.Minor * 10) + c2.Build;
-            return v1 <= v2;
+            var v1 = (c1.Major, c1.Minor, c1.Build);
+            var v2 = (c2.Major, c2.Minor, c2.Build);
+            return v1.CompareTo(v2) <= 0;
         }
 
         public static Boolean operator >(Version c1, Version c2)
         {
-            double v1 = (c1.Major * 100) + (c1.Minor * 10) + c1.Build;
-            double v2 = (c2.Major * 100) + (c2.Minor * 10) + c2.Build;
-            return v1 > v2;
+            var v1 = (c1.Major, c1.Minor, c1.Build);
+            var v2 = (c2.Major, c2.Minor, c2.Build);
+            return v1.CompareTo(v2) > 0;
         }
 
         public static Boolean operator <(Version c1, Version c2)
         {
-            double v1 = (c1.Major * 100) + (c1.Minor * 10) + c1.Build;
-            double v2 = (c2.Major * 100) + (c2.Minor * 10) + c2.Build;
-            return v1 < v2;
+            var v1 = (c1.Major, c1.Minor, c1.Build);
+            var v2 = (c2.Major, c2.Minor, c2.Build);
+            return v1.CompareTo(v2) < 0;
         }
     }
 }

@@ -361,7 +361,7 @@ public class SearchViewModel : BaseViewModel
         }
         else
         {
-            RegSuggestions = new ObservableCollection<SuggestionItem>();
+            VinSuggestions = new ObservableCollection<SuggestionItem>();
             VinNumber = vin;
             await Search();
         }
