@@ -38,11 +38,11 @@ namespace GARDANIA.RegoCheck.UI
             ConfgureServices(builder);
             ConfigureHandlers(builder);
 
-            // This provider is separate from the one Build() creates, so singletons resolved
-            // through ServiceHelper are different instances from those the app itself injects.
-            var serviceProvider = builder.Services.BuildServiceProvider();
-            ServiceHelper.Initialize(serviceProvider);
-            return builder.Build();
+            // ServiceHelper resolves from the app's own provider, so singletons are shared with
+            // what the app injects.
+            var app = builder.Build();
+            ServiceHelper.Initialize(app.Services);
+            return app;
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using Color = Android.Graphics.Color;
 using Android.Text;
 using Android.Views;
 using GARDANIA.RegoCheck.Core.Helpers;
+using GARDANIA.RegoCheck.Core.Models;
 using GARDANIA.RegoCheck.Core.Services;
 
 namespace GARDANIA.RegoCheck.Tests;
@@ -51,6 +52,9 @@ public class JobTests(ServiceFixture service)
     public void Job03_HomeOpensSearchAndItsAddresses()
     {
         using var app = new PhoneSession();
+        app.Phone.Run(() => IPlatformApplication.Current!.Services.GetRequiredService<INavigationService>().NavigateToWebUrl("https://www.gardania.example/online-services"));
+        Assert.Contains("(web page https://www.gardania.example/online-services)", app.Send(""));
+        app.Send("back");
 
         app.Tap("ONLINE SERVICES");
         app.Tap("ACCEPT THE TERMS OF USE");
@@ -222,6 +226,7 @@ public class JobTests(ServiceFixture service)
         app.Phone.Run(() => ServiceHelper.GetService<ITelemetryService>()).TrackError(new InvalidOperationException("boom"), new Dictionary<string, string> { ["Page"] = "Search" });
         Assert.Contains(app.Phone.Log, l => l.StartsWith("Firebase exception System.InvalidOperationException: boom"));
         Assert.Contains("Firebase key Page=Search", app.Phone.Log);
+        Assert.Same(app.Service<ITelemetryService>(), app.Phone.Run(() => ServiceHelper.GetService<ITelemetryService>()));
     }
 
     [Fact]
@@ -240,6 +245,10 @@ public class JobTests(ServiceFixture service)
         app.Send("menu");
         app.Tap("Home");
         Assert.Contains("(web page https://www.gardania.example/online-services)", app.Tap("ONLINE SERVICES"));
+        var sheet = app.Phone.Run(() => IPlatformApplication.Current!.Services.GetRequiredService<INavigationService>().ShowActionsAsync(Popups.FavouritesMenu));
+        app.Send("");
+        app.Tap("Option 2");
+        Assert.Equal("Option 2", sheet.Result!.Data);
     }
 
     [Fact]

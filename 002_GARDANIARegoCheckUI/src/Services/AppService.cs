@@ -106,8 +106,8 @@ public abstract class AppService : IAppService
             AppVersion version = await _dataClient.GetAppVersion();
             Core.Models.Version currentVersion = App.CurrentVersion;
 
-            // Only the Android version from the API is compared, whatever platform is running.
-            if (version.Android > currentVersion)
+            // The API's version for the running platform is compared.
+            if ((DeviceInfo.Platform == DevicePlatform.iOS ? version.IOS : version.Android) > currentVersion)
             {
                 App.ApplicationVersionStatus = VersionStatus.RequiresUpdate;
             }

@@ -30,22 +30,21 @@ namespace GARDANIA.RegoCheck.UI.Services
 
         public void TrackNavigation(string fromPage, string toPage, IDictionary<string, string>? properties = null)
         {
-            // The caller's properties argument is not forwarded; only FromPage and ToPage are
-            // sent.
-            _telemetryClient.TrackEvent("Navigation", new Dictionary<string, string>
+            // The caller's properties are sent along, with FromPage and ToPage set from the
+            // arguments.
+            _telemetryClient.TrackEvent("Navigation", new Dictionary<string, string>(properties ?? new Dictionary<string, string>())
             {
-                { "FromPage", fromPage },
-                { "ToPage", toPage }
+                ["FromPage"] = fromPage,
+                ["ToPage"] = toPage
             });
         }
 
         public void TrackPageView(string pageName, IDictionary<string, string>? properties = null)
         {
-            // As with navigation, only PageName is sent and the properties argument is not
-            // forwarded.
-            _telemetryClient.TrackEvent("PageView", new Dictionary<string, string>
+            // As with navigation, the caller's properties are sent along with PageName.
+            _telemetryClient.TrackEvent("PageView", new Dictionary<string, string>(properties ?? new Dictionary<string, string>())
             {
-                { "PageName", pageName }
+                ["PageName"] = pageName
             });
         }
     }

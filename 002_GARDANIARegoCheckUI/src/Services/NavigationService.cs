@@ -66,9 +66,12 @@ public class NavigationService : INavigationService
         }
         else
         {
-            // In-app browsing only works under AppLayoutPage. Under Shell, a non-external URL does
-            // nothing.
-            if (Application.Current?.MainPage is AppLayoutPage layoutPage)
+            // In-app browsing pushes the browser page under Shell, or onto AppLayoutPage's Detail.
+            if (Shell.Current != null)
+            {
+                await Shell.Current!.Navigation.PushAsync(new BrowerPage(url));
+            }
+            else if (Application.Current?.MainPage is AppLayoutPage layoutPage)
             {
                 if (layoutPage.Detail is Microsoft.Maui.Controls.NavigationPage navigationPage)
                 {
@@ -329,9 +332,9 @@ public class NavigationService : INavigationService
 
         if (actionsId == Popups.FavouritesMenu)
         {
-            // Shell.Current is not null-checked here. The result is the tapped button's text, or
-            // "Cancel".
-            string result = await Shell.Current.DisplayActionSheet("Favourite options", "Cancel", null, new string[3] { "Option 1", "Option 2", "Option 3" });
+            // Shown on the main page, Shell or the flyout layout alike. The result is the tapped
+            // button's text, or "Cancel".
+            string result = await Application.Current!.MainPage!.DisplayActionSheet("Favourite options", "Cancel", null, new string[3] { "Option 1", "Option 2", "Option 3" });
 
             data.Data = result;
         }

@@ -29,9 +29,9 @@ namespace GARDANIA.RegoCheck.UI.Services
                 // The second argument makes sqlite-net store DateTime values as ticks, so
                 // SearchedDate sorts numerically in the cleanup query.
                 _sqlConnection = new SQLiteAsyncConnection(dbPath, true);
-                // InitializeDatabase is async void, so the constructor returns before the tables
-                // exist or the history is trimmed.
-                InitializeDatabase();
+                // The constructor waits until the tables exist and the history is trimmed, off the
+                // main thread, so its errors reach the catch below.
+                Task.Run(InitializeDatabase).GetAwaiter().GetResult();
 
             }
             catch (Exception ex)
@@ -42,7 +42,7 @@ namespace GARDANIA.RegoCheck.UI.Services
                 throw new Exception(ex.Message);
             }
         }
-        private async void InitializeDatabase()
+        private async Task InitializeDatabase()
         {
             //get all classes that implement IPersistable
             var assembly = System.Reflection.Assembly.GetAssembly(typeof(IPersistable));

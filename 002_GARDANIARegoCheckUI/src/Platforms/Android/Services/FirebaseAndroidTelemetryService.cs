@@ -20,18 +20,18 @@ public class FirebaseAndroidTelemetryService : ITelemetryService
     public void TrackError(Exception exception, IDictionary<string, string> properties = null)
     {
         FirebaseCrashlytics crashlytics = FirebaseCrashlytics.Instance;
-        // The managed exception is wrapped in a Java exception carrying its full ToString text, so
-        // the .NET stack trace appears in the report message.
-        crashlytics.RecordException(new Java.Lang.Exception(exception.ToString()));
         if (properties != null)
         {
             foreach (var kvp in properties)
             {
-                // Custom keys are process-wide Crashlytics state. These values stay set for later
-                // reports, not just this one.
+                // Custom keys are process-wide Crashlytics state. They are set before the report
+                // so it carries them, and they stay set for later reports too.
                 crashlytics.SetCustomKey(kvp.Key, kvp.Value);
             }
         }
+        // The managed exception is wrapped in a Java exception carrying its full ToString text, so
+        // the .NET stack trace appears in the report message.
+        crashlytics.RecordException(new Java.Lang.Exception(exception.ToString()));
     }
 
     public void TrackEvent(string eventName, IDictionary<string, string> properties = null)
