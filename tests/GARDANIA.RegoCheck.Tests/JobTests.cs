@@ -52,7 +52,8 @@ public class JobTests(ServiceFixture service)
     public void Job03_HomeOpensSearchAndItsAddresses()
     {
         using var app = new PhoneSession();
-        app.Phone.Run(() => IPlatformApplication.Current!.Services.GetRequiredService<INavigationService>().NavigateToWebUrl("https://www.gardania.example/online-services"));
+        var navigation = app.Service<INavigationService>();
+        app.Phone.Run(() => navigation.NavigateToWebUrl("https://www.gardania.example/online-services"));
         Assert.Contains("(web page https://www.gardania.example/online-services)", app.Send(""));
         app.Send("back");
 
@@ -233,7 +234,8 @@ public class JobTests(ServiceFixture service)
     public void Job13_TheFlyoutLayoutNavigatesAndBrowsesInside()
     {
         using var app = new PhoneSession();
-        app.Phone.Run(() => IPlatformApplication.Current!.Services.GetRequiredService<IAppSettingsService>().AcceptedTerms = true);
+        var settings = app.Service<IAppSettingsService>();
+        app.Phone.Run(() => settings.AcceptedTerms = true);
         app.Send("layout");
         app.Send("menu");
 
@@ -245,7 +247,8 @@ public class JobTests(ServiceFixture service)
         app.Send("menu");
         app.Tap("Home");
         Assert.Contains("(web page https://www.gardania.example/online-services)", app.Tap("ONLINE SERVICES"));
-        var sheet = app.Phone.Run(() => IPlatformApplication.Current!.Services.GetRequiredService<INavigationService>().ShowActionsAsync(Popups.FavouritesMenu));
+        var navigation = app.Service<INavigationService>();
+        var sheet = app.Phone.Run(() => navigation.ShowActionsAsync(Popups.FavouritesMenu));
         app.Send("");
         app.Tap("Option 2");
         Assert.Equal("Option 2", sheet.Result!.Data);
