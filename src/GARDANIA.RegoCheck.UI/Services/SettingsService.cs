@@ -79,7 +79,7 @@ namespace GARDANIA.RegoCheck.UI.Services
         /// <param name="key"></param>
         /// <param name="defaultValue"></param>
         /// <returns></returns>
-        public T GetValue11<T>(string key, T defaultValue = default)
+        public T GetTypedValue<T>(string key, T defaultValue = default)
         {
             // Reads the typed preference directly, so it does not match values SetValue stored as
             // text.
