@@ -18,12 +18,11 @@ namespace GARDANIA.RegoCheck.UI
         {
             InitializeComponent();
             
-            var viewModel = ServiceHelper.GetService<MenuViewModel>();
-            _viewModel = viewModel; 
+            _viewModel = ServiceHelper.GetService<MenuViewModel>();
             // Set BindingContext if viewModel is not null
-            if (viewModel != null)
+            if (_viewModel != null)
             {
-                BindingContext = viewModel;
+                BindingContext = _viewModel;
             }
         }
 

@@ -15,11 +15,10 @@ public partial class AppShell : Shell
         InitializeComponent();
         // Forces the light theme whatever the device setting is.
         Application.Current.UserAppTheme = AppTheme.Light;
-        var viewModel = ServiceHelper.GetService<MainViewModel>();
-        _viewModel = viewModel;
+        _viewModel = ServiceHelper.GetService<MainViewModel>();
         // Menu titles, the hidden result page title and the flyout header all bind to this view
         // model, so it must be the shell's binding context.
-        BindingContext = viewModel;
+        BindingContext = _viewModel;
 
         var dbService = ServiceHelper.GetService<IDatabaseService>();
         var searchTermRepository = dbService.GetRepository<SearchTerm>();

@@ -34,7 +34,7 @@ namespace GARDANIA.RegoCheck.UI
 
             // The bar colours are only applied on API 35 and above; older versions keep the
             // theme's bar colours.
-            if ((int)Build.VERSION.SdkInt >= 35) // Android 15* (API Level 35)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.VanillaIceCream) // Android 15 (API Level 35)
             {
                 BarUtils.SetStatusBarColor(this, Android.Graphics.Color.ParseColor("#003c6a"));
                 // The navigation bar uses the same colour as the status bar so both edges match.

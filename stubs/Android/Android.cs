@@ -275,7 +275,8 @@ namespace Android.OS
     public enum BuildVersionCodes
     {
         Kitkat = 19,
-        Lollipop = 21
+        Lollipop = 21,
+        VanillaIceCream = 35
     }
 
     public static class Build
@@ -285,7 +286,7 @@ namespace Android.OS
             /// <summary>
             /// The phone's API level, set by the device.
             /// </summary>
-            public static BuildVersionCodes SdkInt { get; set; } = (BuildVersionCodes)35;
+            public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.VanillaIceCream;
         }
     }
 }

@@ -40,8 +40,7 @@ namespace GARDANIA.RegoCheck.Core.Client
             // A fresh GUID query value makes every request URL unique, so an intermediate cache
             // cannot return an older version record.
             string url = _config.Urls.AppVersionUrl + "?cache=" + Guid.NewGuid().ToString();
-            AppVersion version = await HttpHelper.GetAsync<AppVersion>(_httpClient, url);
-            return version;
+            return await HttpHelper.GetAsync<AppVersion>(_httpClient, url);
         }
 
         public async Task<List<AppMessage>> GetAppMessages(string platform)
@@ -49,8 +48,7 @@ namespace GARDANIA.RegoCheck.Core.Client
             // The platform is inserted into the query string as given, without encoding, so it
             // must hold only URL-safe characters.
             var url = $"{_config.Urls.AppMessageServiceUrl}/?appName={_config.Settings.AppName}&platform={platform}";
-            List<AppMessage> messages = await HttpHelper.GetAsync<List<AppMessage>>(_httpClient, url);
-            return messages;
+            return await HttpHelper.GetAsync<List<AppMessage>>(_httpClient, url);
         }
 
 
@@ -348,8 +346,7 @@ namespace GARDANIA.RegoCheck.Core.Client
                     resStream.Write(byteArray, 0, byteArray.Length);
                     resStream.Close();
                 }
-                var responseTask = webRequest.GetResponseAsync();
-                var response = await responseTask;
+                var response = await webRequest.GetResponseAsync();
                 using (Stream dataStream = response.GetResponseStream())
                 {
                     using (StreamReader reader = new StreamReader(dataStream))

@@ -24,9 +24,8 @@ namespace GARDANIA.RegoCheck.Core.Helpers
 
             // With an assembly named Test.Core and file TestCert.pfx, the resource looked up is
             // Test.Core.Certificates.TestCert.pfx.
-            string resourceName = certificateFileName;
             var assembly = typeof(CertificateHelper).Assembly;
-            string fullName = $"{assembly.GetName().Name}.Certificates.{resourceName}";
+            string fullName = $"{assembly.GetName().Name}.Certificates.{certificateFileName}";
             using (Stream resourceStream = assembly.GetManifestResourceStream(fullName))
             {
                 // A missing resource is reported as FileNotFoundException carrying the full
@@ -51,7 +50,6 @@ namespace GARDANIA.RegoCheck.Core.Helpers
                     throw;
                 }
             }
-            ;
         }
 
         /// <summary>

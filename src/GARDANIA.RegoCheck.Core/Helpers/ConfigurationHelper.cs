@@ -27,7 +27,6 @@ namespace GARDANIA.RegoCheck.Core.Helpers
             {
                 assembly = Assembly.GetExecutingAssembly();
             }
-            ;
             if (string.IsNullOrWhiteSpace(name))
             {
                 name = "appsettings.json";

@@ -29,8 +29,7 @@ namespace GARDANIA.RegoCheck.Core.Helpers
             if (response.IsSuccessStatusCode)
             {
                 var json = await response.Content.ReadAsStringAsync();
-                var data = JsonSerializer.Deserialize<T>(json);
-                return data;
+                return JsonSerializer.Deserialize<T>(json);
             }
             throw new HttpRequestException($"Failed to GET data: {response.StatusCode}");
         }
@@ -193,15 +192,15 @@ namespace GARDANIA.RegoCheck.Core.Helpers
                 byte[] byteArray = Encoding.UTF8.GetBytes(req);
 
                 // Create a request using a URL that can receive a post. 
-                WebRequest webRequest = WebRequest.Create(url);
-                ((HttpWebRequest)webRequest).Method = "POST";
+                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url);
+                webRequest.Method = "POST";
 
-                ((HttpWebRequest)webRequest).ContentType = "application/soap+xml";
+                webRequest.ContentType = "application/soap+xml";
                 webRequest.ContentLength = byteArray.Length;
 
                 if (certificate != null)
                 {
-                    ((HttpWebRequest)webRequest).ClientCertificates.Add(certificate);
+                    webRequest.ClientCertificates.Add(certificate);
                 }
 
                 // Get the request stream.   
@@ -223,8 +222,7 @@ namespace GARDANIA.RegoCheck.Core.Helpers
 
                 try
                 {
-                    Task<WebResponse> responseTask = webRequest.GetResponseAsync();
-                    var response = await responseTask;
+                    var response = await webRequest.GetResponseAsync();
                     // Get the stream containing content returned by the server.  
                     // The using block ensures the stream is automatically closed.
                     using (Stream dataStream = response.GetResponseStream())
@@ -288,8 +286,7 @@ namespace GARDANIA.RegoCheck.Core.Helpers
                 writer.Flush();
             }
 
-            string xml = sb.ToString();
-            return xml;
+            return sb.ToString();
         }
 
         public static T DeserializeFromSoapXml<T>(string xml)

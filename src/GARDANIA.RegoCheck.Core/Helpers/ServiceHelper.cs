@@ -19,8 +19,7 @@ namespace GARDANIA.RegoCheck.Core.Helpers
         public static T GetService<T>()
         {
             // Returns default for an unregistered type instead of throwing.
-            var service = Services.GetService<T>();
-            return service;
+            return Services.GetService<T>();
         }
     }
 }

@@ -12,7 +12,7 @@ public class CustomEntryHandler : Microsoft.Maui.Handlers.EntryHandler
     {
         // Appended to the shared EntryHandler.Mapper, so it applies to every Entry and runs again
         // each time Text is mapped.
-        Microsoft.Maui.PropertyMapperExtensions.AppendToMapping<IEntry, IEntryHandler>(EntryHandler.Mapper, nameof(IEntry.Text), MapTextInputType);
+        EntryHandler.Mapper.AppendToMapping(nameof(IEntry.Text), MapTextInputType);
     }
 
     private void MapTextInputType(IEntryHandler handler, IEntry entry)

@@ -104,10 +104,8 @@ public abstract class AppService : IAppService
             App.ApplicationVersionStatus = VersionStatus.Unknown;
 
             AppVersion version = await _dataClient.GetAppVersion();
-            Core.Models.Version currentVersion = App.CurrentVersion;
-
             // The API's version for the running platform is compared.
-            if ((DeviceInfo.Platform == DevicePlatform.iOS ? version.IOS : version.Android) > currentVersion)
+            if ((DeviceInfo.Platform == DevicePlatform.iOS ? version.IOS : version.Android) > App.CurrentVersion)
             {
                 App.ApplicationVersionStatus = VersionStatus.RequiresUpdate;
             }
@@ -197,8 +195,7 @@ public abstract class AppService : IAppService
     {
         // A missing resource yields "", so a missing key shows an empty alert title or message
         // instead of throwing.
-        string value = (_resourceService.GetString(key) ?? "");
-        return value;
+        return _resourceService.GetString(key) ?? "";
     }
 
     /// <summary>
@@ -280,7 +277,6 @@ public abstract class AppService : IAppService
         // Combines with the per-app private data directory; a rooted fileName would replace that
         // directory in the result.
         string fileDir = FileSystem.AppDataDirectory;
-        string path = Path.Combine(fileDir, fileName);
-        return path;
+        return Path.Combine(fileDir, fileName);
     }
 }

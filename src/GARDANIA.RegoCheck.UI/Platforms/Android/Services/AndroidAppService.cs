@@ -71,7 +71,7 @@ public class AndroidAppService : AppService
 
         if (context is null)
         {
-            return await Task.FromResult(false);
+            return false;
         }
 
         // Only the year, month and day of this value are used below. The time of day comes from
@@ -99,7 +99,7 @@ public class AndroidAppService : AppService
         intent.SetFlags(ActivityFlags.NewTask);
         context.StartActivity(intent);
 
-        return await Task.FromResult(true);
+        return true;
     }
 
     private long GetDateTimeMS(int yr, int month, int day, int hr, int min)
